@@ -19,9 +19,11 @@ public class Ads_AdColony : MonoBehaviour
 
     public void Initialize()
     {
-        // Every call adds the handlers again, and PlayAVideo and PlayV4VCAd call this whenever no
-        // ad is available.
+        // PlayAVideo and PlayV4VCAd call this again whenever no ad is available, so the handlers
+        // are taken off before they are added: each stays subscribed once.
+        AdColony.OnVideoFinished -= OnVideoFinished;
         AdColony.OnVideoFinished += OnVideoFinished;
+        AdColony.OnV4VCResult -= OnV4VCResult;
         AdColony.OnV4VCResult += OnV4VCResult;
 
         string version = "version:1.0,store:google";

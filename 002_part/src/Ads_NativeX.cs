@@ -110,6 +110,11 @@ public partial class Ads_NativeX : MonoBehaviour
 
 
     #region NativeX Callbacks
+    private void e_balanceTransfered()
+    {
+        getReward();
+    }
+
     private void onSDKInitialized()
     {
         loadOfferwall();

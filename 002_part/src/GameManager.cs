@@ -16,6 +16,59 @@ public class Wall
 }
 
 [Serializable]
+public class Settings
+{
+    public float WaitTouchTime = 0.5f;
+    public float SpeedPlateMove = 2f;
+    public Vector3 CoinSize = new Vector3(1f, 0.2f, 1f);
+}
+
+/// <summary>
+/// The bet's shake, one row of x, y, z a frame: vibroOffset for a normal shake, vibroOffsetGiant for
+/// the giant one.
+/// </summary>
+public class VibroSettings
+{
+    public float[][] vibroOffset =
+    {
+        new float[] { 1.5f, 0.5f, 1.0f },
+        new float[] { -1.45f, -0.48f, -0.97f },
+        new float[] { 1.4f, 0.47f, 0.93f },
+        new float[] { -1.35f, -0.45f, -0.9f },
+        new float[] { 1.3f, 0.43f, 0.87f },
+        new float[] { -1.25f, -0.42f, -0.83f },
+        new float[] { 1.2f, 0.4f, 0.8f },
+        new float[] { -1.15f, -0.38f, -0.77f },
+        new float[] { 1.1f, 0.37f, 0.73f },
+        new float[] { -1.05f, -0.35f, -0.7f },
+        new float[] { 1.0f, 0.33f, 0.67f },
+        new float[] { -0.95f, -0.32f, -0.63f },
+        new float[] { 0.9f, 0.3f, 0.6f },
+        new float[] { -0.85f, -0.28f, -0.57f },
+        new float[] { 0.8f, 0.27f, 0.53f },
+        new float[] { -0.75f, -0.25f, -0.5f },
+        new float[] { 0.7f, 0.23f, 0.47f },
+        new float[] { -0.65f, -0.22f, -0.43f },
+        new float[] { 0.6f, 0.2f, 0.4f },
+        new float[] { -0.55f, -0.18f, -0.37f }
+    };
+
+    public float[][] vibroOffsetGiant =
+    {
+        new float[] { 3.0f, 1.5f, 2.0f },
+        new float[] { -2.8f, -1.4f, -1.87f },
+        new float[] { 2.6f, 1.3f, 1.73f },
+        new float[] { -2.4f, -1.2f, -1.6f },
+        new float[] { 2.2f, 1.1f, 1.47f },
+        new float[] { -2.0f, -1.0f, -1.33f },
+        new float[] { 1.8f, 0.9f, 1.2f },
+        new float[] { -1.6f, -0.8f, -1.07f },
+        new float[] { 1.4f, 0.7f, 0.93f },
+        new float[] { -1.2f, -0.6f, -0.8f }
+    };
+}
+
+[Serializable]
 public class TargetObjects
 {
     public Transform FirstLineCoinPosition;
@@ -162,6 +215,9 @@ public class GameManager : MonoBehaviour
 			Debug.LogError("ScoreManager not found!");
 		}
 
+		// Set before the load, so that the wait time restored by SetPauseTime stands.
+		startWaitTime = Time.time;
+
         coinManager = FindObjectOfType(typeof(CoinManager)) as CoinManager;
         if (coinManager)
         {
@@ -175,8 +231,6 @@ public class GameManager : MonoBehaviour
 		{
 			Debug.LogError("CoinManager not found!");
 		}
-
-		startWaitTime = Time.time;
 
         if(targetObjects.Plate)
         {

@@ -208,10 +208,9 @@ public class SpinWeelManager : MonoBehaviour
 						angle += 18.0f;
 					}
 					
-					angleCurrent = angle;
+					// An angle that rounds up to 360 is slot 0.
+					angleCurrent = angle % 360.0f;
 								
-					// An angle that rounds up to 360 gives index 20, so coinsCount needs 21
-					// entries or this throws.
 					int index = ( int )angleCurrent / 18;
 					int count = coinsCount[index];
 	

@@ -23,7 +23,8 @@ public  class UIManager : MonoBehaviour {
        
  	    if(GUIElements.Count>0){
             if (GUIElements.Count >0)
-                foreach(KeyValuePair<float, UIBase> item  in  GUIElements)
+                // A copy, since a pressed button may show or hide elements, which changes the list.
+                foreach(KeyValuePair<float, UIBase> item  in  new List<KeyValuePair<float, UIBase>>(GUIElements))
 		               item.Value.Check();     
     }
 

@@ -48,8 +48,13 @@ public class UIPanel : MonoBehaviour {
 
 	}
 	
+	 /// <summary>
+	 /// Whether the input position (pixels, origin bottom left) falls in the rect that the panel's own
+	 /// UI element is drawn in, read in GUI space as a GUI button's click is.
+	 /// </summary>
 	 public bool ClickIsContains(Vector3 inputPosition){
-	     return false;
+	     UIBase element=GetComponent<UIBase>();
+	     return element!=null && element.RectElement.Contains(new Vector2(inputPosition.x, Screen.height-inputPosition.y));
       }
 
      void CheckUIElements(float scale){
