@@ -25,7 +25,7 @@ public static class Program
 			{
 				Run(words);
 			}
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
 			{
 				Console.WriteLine("usage: wait S | tap X Y | key Escape | pause S | button NAME | show | quit");
 			}

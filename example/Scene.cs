@@ -22,6 +22,7 @@ public static class Scene
 		GameObject uiCamera = Make("UICamera", new Vector3(0f, 0f, -100f));
 		uiCamera.AddComponent<Camera>().orthographicSize = 640f;
 		uiCamera.AddComponent<UIManager>().TargetResolution = new Vector2(720f, 1280f);
+		uiCamera.AddComponent<UICamera>();
 
 		GameObject mainCamera = Make("MainCamera", new Vector3(0f, 0f, -30f));
 		mainCamera.tag = "MainCamera";

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// While g_fShow is false no info text is shown.
 /// </summary>

@@ -307,10 +307,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls a script's message method by name, public or not; an exception is printed as an
-		/// error and the loop goes on. False when the script has no such method.
+		/// Calls a script's message method by name, public or not, where it has one; an exception is
+		/// printed as an error and the loop goes on.
 		/// </summary>
-		internal static bool Call(Component component, string name, params object[] arguments)
+		internal static void Call(Component component, string name, params object[] arguments)
 		{
 			Type type = component.GetType();
 			string key = type.FullName + "." + name;
@@ -325,7 +325,7 @@ namespace UnityEngine
 			}
 			if (method == null)
 			{
-				return false;
+				return;
 			}
 			try
 			{
@@ -335,7 +335,6 @@ namespace UnityEngine
 			{
 				Debug.LogError(e.InnerException.ToString());
 			}
-			return true;
 		}
 	}
 }

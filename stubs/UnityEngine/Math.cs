@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static bool operator ==(Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override bool Equals(object other) { return other is Vector2 && this == (Vector2)other; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
 		public override string ToString() { return "(" + x + ", " + y + ")"; }
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
@@ -166,13 +164,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Keeps only the rotation about a pivot that GUIUtility.RotateAroundPivot applies; the GUI
-	/// record reports it beside each draw.
+	/// Keeps only the angle that GUIUtility.RotateAroundPivot turns by; the GUI record reports it
+	/// beside each draw.
 	/// </summary>
 	public struct Matrix4x4
 	{
 		public float angle;
-		public Vector2 pivot;
 	}
 
 	public static class Random

@@ -14,7 +14,6 @@ namespace UnityEngine
 
 	public enum SendMessageOptions
 	{
-		RequireReceiver,
 		DontRequireReceiver
 	}
 
@@ -166,19 +165,14 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			bool received = false;
 			foreach (Component component in components.ToArray())
 			{
-				received |= Engine.Call(component, methodName);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Engine.Call(component, methodName);
 			}
 		}
 
 		/// <summary>
-		/// Copies the transform and each component's fields; references to this object or its
+		/// Copies the transform and each component's public fields; references to this object or its
 		/// components point to the clone's, and fields of serializable classes are copied, not shared.
 		/// </summary>
 		internal GameObject Clone()
@@ -205,7 +199,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
+						if (field.IsPublic)
 						{
 							field.SetValue(map[component], CopyValue(field.GetValue(component), map));
 						}
@@ -261,11 +255,6 @@ namespace UnityEngine
 			}
 			return value;
 		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute
-	{
 	}
 
 	public class Component : Object

@@ -64,7 +64,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 	}
 
@@ -104,7 +103,7 @@ namespace UnityEngine
 				if (box != null && box.bounds.IntersectRay(ray, out distance) && distance < nearest)
 				{
 					nearest = distance;
-					hit = new RaycastHit { point = ray.origin + ray.direction * distance, distance = distance, collider = box };
+					hit = new RaycastHit { point = ray.origin + ray.direction * distance, collider = box };
 				}
 			}
 			return hit.collider != null;
