@@ -81,16 +81,7 @@ namespace UnityEngine
 		public static void Load()
 		{
 			loaded = true;
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.activeSelf)
-				{
-					foreach (Component component in go.components.ToArray())
-					{
-						Enable(component);
-					}
-				}
-			}
+			ForEachActive(Enable);
 		}
 
 		/// <summary>
@@ -102,16 +93,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.activeSelf)
-				{
-					foreach (Component component in go.components.ToArray())
-					{
-						Disable(component);
-					}
-				}
-			}
+			ForEachActive(Disable);
 			loaded = false;
 		}
 
@@ -128,7 +110,7 @@ namespace UnityEngine
 					Call(component, "Start");
 				}
 			}, false);
-			while (loaded && fixedTime + FixedTime <= Time.time + 0.0001f)
+			while (loaded && Due(fixedTime + FixedTime))
 			{
 				fixedTime += FixedTime;
 				ForEachRunning(component => Call(component, "FixedUpdate"), true);
@@ -136,14 +118,14 @@ namespace UnityEngine
 			ForEachRunning(component => Call(component, "Update"), true);
 			foreach (Coroutine coroutine in coroutines.ToArray())
 			{
-				if (coroutine.resumeFrame <= Time.frameCount && coroutine.resumeTime <= Time.time + 0.0001f && coroutines.Remove(coroutine) && Step(coroutine))
+				if (coroutine.resumeFrame <= Time.frameCount && Due(coroutine.resumeTime) && coroutines.Remove(coroutine) && Step(coroutine))
 				{
 					coroutines.Add(coroutine);
 				}
 			}
 			foreach (Invocation invocation in invokes.ToArray())
 			{
-				if (invocation.due <= Time.time + 0.0001f && invokes.Remove(invocation) && invocation.owner)
+				if (Due(invocation.due) && invokes.Remove(invocation) && invocation.owner)
 				{
 					Call(invocation.owner, invocation.method);
 				}
@@ -152,7 +134,7 @@ namespace UnityEngine
 			ForEachRunning(component => Call(component, "OnGUI"), true);
 			foreach (KeyValuePair<Object, float> entry in destroyQueue.ToArray())
 			{
-				if (entry.Value <= Time.time + 0.0001f && destroyQueue.Remove(entry))
+				if (Due(entry.Value) && destroyQueue.Remove(entry))
 				{
 					DestroyNow(entry.Key);
 				}
@@ -201,13 +183,21 @@ namespace UnityEngine
 
 		static void Broadcast(string method, object argument)
 		{
+			ForEachActive(component => Call(component, method, argument));
+		}
+
+		/// <summary>
+		/// Each component whose object is active when its turn comes.
+		/// </summary>
+		static void ForEachActive(Action<Component> action)
+		{
 			foreach (GameObject go in objects.ToArray())
 			{
-				if (go.activeSelf)
+				foreach (Component component in go.components.ToArray())
 				{
-					foreach (Component component in go.components.ToArray())
+					if (go.activeSelf)
 					{
-						Call(component, method, argument);
+						action(component);
 					}
 				}
 			}
@@ -215,16 +205,25 @@ namespace UnityEngine
 
 		static void ForEachRunning(Action<Component> action, bool startedOnly)
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				foreach (Component component in go.components.ToArray())
+			ForEachActive(component => {
+				if (loaded && component.awoken && component && IsEnabled(component) && (component.started || !startedOnly))
 				{
-					if (loaded && go.activeSelf && component.awoken && component && (!(component is Behaviour) || ((Behaviour)component).enabled) && (component.started || !startedOnly))
-					{
-						action(component);
-					}
+					action(component);
 				}
-			}
+			});
+		}
+
+		static bool IsEnabled(Component component)
+		{
+			return !(component is Behaviour) || ((Behaviour)component).enabled;
+		}
+
+		/// <summary>
+		/// Whether a time has come, allowing for the rounding of summed frame times.
+		/// </summary>
+		static bool Due(float time)
+		{
+			return time <= Time.time + 0.0001f;
 		}
 
 		internal static void Enable(Component component)
@@ -234,7 +233,7 @@ namespace UnityEngine
 				component.awoken = true;
 				Call(component, "Awake");
 			}
-			if (!(component is Behaviour) || ((Behaviour)component).enabled)
+			if (IsEnabled(component))
 			{
 				Call(component, "OnEnable");
 			}
@@ -242,7 +241,7 @@ namespace UnityEngine
 
 		internal static void Disable(Component component)
 		{
-			if (component.awoken && (!(component is Behaviour) || ((Behaviour)component).enabled))
+			if (component.awoken && IsEnabled(component))
 			{
 				Call(component, "OnDisable");
 			}
