@@ -141,6 +141,7 @@ public static class Scene
 		Wheel.StopButton.gameObject.SetActive(false);
 		Wheel.ViewerText = Label("WheelText", 160f, 860f, string.Empty);
 		Wheel.ViewerText.gameObject.SetActive(false);
+		Wheel.StartButton.transform.parent = Wheel.StopButton.transform.parent = Wheel.ViewerText.transform.parent = WheelPanel.transform;
 		Wheel.coinsCount = new int[] { 5, 10, 15, 20, 25, 30, 40, 50, 5, 10, 15, 20, 25, 30, 40, 100, 5, 10, 15, 20 };
 		Wheel.ClosePanel = new GameObject[] { freeCoins };
 

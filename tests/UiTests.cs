@@ -44,6 +44,7 @@ public class UiTests : SceneTest
 	public void WheelSpinsStopsOnASlotPaysItAndCloses()
 	{
 		Engine.Run(0.1f);
+		Assert.Null(Drawn("button 'Start'"));
 		Scene.WheelPanel.SetActive(true);
 		Scene.Wheel.InitWeelMode();
 		Assert.Equal(GameManager.GameMode.ViewMenu, Game.gameMode);
@@ -68,6 +69,7 @@ public class UiTests : SceneTest
 		Assert.False(Scene.WheelPanel.activeSelf);
 		Assert.False(Scene.Wheel.ViewerText.gameObject.activeSelf);
 		Assert.True(Scene.Wheel.StartButton.gameObject.activeSelf);
+		Assert.Null(Drawn("button 'Start'"));
 		Assert.Equal(GameManager.GameMode.Playing, Game.gameMode);
 	}
 
@@ -116,6 +118,7 @@ public class UiTests : SceneTest
 		Screen.width = 1440;
 		Screen.height = 2560;
 		Scene.Load();
+		Scene.WheelPanel.SetActive(true);
 		Engine.Run(0.1f);
 		Assert.True(GUI.Drawn.IndexOf(Drawn("texture ScoreBar")) < GUI.Drawn.IndexOf(Drawn("label '0/100'")));
 		Assert.True(GUI.Drawn.IndexOf(Drawn("label '0/100'")) < GUI.Drawn.IndexOf(Drawn("button 'Start'")));

@@ -195,7 +195,7 @@ namespace UnityEngine
 			{
 				foreach (Component component in go.components.ToArray())
 				{
-					if (go.activeSelf)
+					if (go.activeInHierarchy)
 					{
 						action(component);
 					}
@@ -257,7 +257,7 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go != null)
 			{
-				if (go.activeSelf && loaded)
+				if (go.activeInHierarchy && loaded)
 				{
 					foreach (Component component in go.components.ToArray())
 					{
@@ -273,7 +273,7 @@ namespace UnityEngine
 			else
 			{
 				Component component = (Component)obj;
-				if (component.gameObject.activeSelf && loaded)
+				if (component.gameObject.activeInHierarchy && loaded)
 				{
 					Disable(component);
 				}

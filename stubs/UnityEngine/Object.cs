@@ -60,7 +60,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Engine.objects)
 			{
-				if (go.activeSelf)
+				if (go.activeInHierarchy)
 				{
 					foreach (Component component in go.components)
 					{
@@ -96,18 +96,25 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return active; } }
 
+		public bool activeInHierarchy
+		{
+			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
 		public static GameObject Find(string name)
 		{
-			return Engine.objects.Find(go => go.active && go.name == name);
+			return Engine.objects.Find(go => go.activeInHierarchy && go.name == name);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			return Engine.objects.Find(go => go.active && go.tag == tag);
+			return Engine.objects.Find(go => go.activeInHierarchy && go.tag == tag);
 		}
 
 		/// <summary>
-		/// Scripts see the object still active in OnDisable, and already active in OnEnable.
+		/// OnEnable or OnDisable for the object and its descendants whose active state in the
+		/// hierarchy changes. Scripts see the object still active in OnDisable, and already active in
+		/// OnEnable.
 		/// </summary>
 		public void SetActive(bool value)
 		{
@@ -115,23 +122,30 @@ namespace UnityEngine
 			{
 				return;
 			}
-			bool inScene = Engine.loaded && Engine.objects.Contains(this);
 			if (value)
 			{
 				active = true;
 			}
-			foreach (Component component in components.ToArray())
+			foreach (GameObject go in Engine.objects.FindAll(go => Engine.loaded && go.activeInHierarchy && go.IsWithin(this)))
 			{
-				if (inScene && value)
+				foreach (Component component in go.components.ToArray())
 				{
-					Engine.Enable(component);
-				}
-				else if (inScene)
-				{
-					Engine.Disable(component);
+					if (value)
+					{
+						Engine.Enable(component);
+					}
+					else
+					{
+						Engine.Disable(component);
+					}
 				}
 			}
 			active = value;
+		}
+
+		bool IsWithin(GameObject ancestor)
+		{
+			return ReferenceEquals(this, ancestor) || (transform.parent != null && transform.parent.gameObject.IsWithin(ancestor));
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -145,7 +159,7 @@ namespace UnityEngine
 		{
 			component.gameObject = this;
 			components.Add(component);
-			if (Engine.loaded && active && Engine.objects.Contains(this))
+			if (Engine.loaded && activeInHierarchy && Engine.objects.Contains(this))
 			{
 				Engine.Enable(component);
 			}
@@ -284,12 +298,12 @@ namespace UnityEngine
 				{
 					return;
 				}
-				if (!value && gameObject.activeSelf && Engine.loaded)
+				if (!value && gameObject.activeInHierarchy && Engine.loaded)
 				{
 					Engine.Disable(this);
 				}
 				isEnabled = value;
-				if (value && gameObject.activeSelf && Engine.loaded)
+				if (value && gameObject.activeInHierarchy && Engine.loaded)
 				{
 					Engine.Enable(this);
 				}
@@ -318,10 +332,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// No hierarchy: localPosition is position.
+	/// The parent passes on only its object's active state: positions stay world positions, and
+	/// localPosition is position.
 	/// </summary>
 	public class Transform : Component
 	{
+		public Transform parent;
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);

@@ -98,7 +98,7 @@ namespace UnityEngine
 			float nearest = float.PositiveInfinity;
 			foreach (GameObject go in Engine.objects)
 			{
-				BoxCollider box = go.activeSelf ? go.GetComponent<BoxCollider>() : null;
+				BoxCollider box = go.activeInHierarchy ? go.GetComponent<BoxCollider>() : null;
 				float distance;
 				if (box != null && box.bounds.IntersectRay(ray, out distance) && distance < nearest)
 				{
