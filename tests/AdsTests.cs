@@ -21,12 +21,16 @@ public class AdsTests : SceneTest
 	}
 
 	[Fact]
-	public void SkippedVideoCreditsNothing()
+	public void SkippedOrUnshownVideoCreditsNothing()
 	{
 		Engine.Run(0.1f);
 		Scene.Ads.simpanData.SetPlayerVideoAds("ua");
 		Advertisement.Result = ShowResult.Skipped;
 		Scene.Ads.showRewardedVideo();
+		Assert.Equal(0, Score.GetDiamondsCount());
+		AdColony.Shown = false;
+		Scene.Ads.showRewardedVideo();
+		Assert.Equal(1, Printed("[AdColony] rewarded video"));
 		Assert.Equal(0, Score.GetDiamondsCount());
 	}
 

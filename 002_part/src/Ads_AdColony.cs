@@ -90,8 +90,11 @@ public class Ads_AdColony : MonoBehaviour
     //// Video
     void OnVideoFinished(bool ad_was_shown)
     {
-        // Credits one diamond whether or not an ad was actually shown.
-        simpanData.SetPlayerActualDiamonds(1);
+        // Credits one diamond only when an ad was actually shown.
+        if (ad_was_shown)
+        {
+            simpanData.SetPlayerActualDiamonds(1);
+        }
         log = "Finished AdColony Video " + simpanData.GetPlayerVideoAds();
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the AdColony service: plain, it prints what it shows. A video is there unless a test
-// sets Available; a shown video is watched to the end and raises OnVideoFinished and OnV4VCResult.
+// sets Available; a video is shown to the end unless a test sets Shown, and then raises OnVideoFinished
+// and OnV4VCResult with whether it was.
 using System;
 
 public static class AdColony
@@ -8,6 +9,11 @@ public static class AdColony
 	/// Set by a test: false when no video is there.
 	/// </summary>
 	public static bool Available = true;
+
+	/// <summary>
+	/// Set by a test: false when a video fails to show.
+	/// </summary>
+	public static bool Shown = true;
 
 	static bool configured;
 
@@ -32,14 +38,14 @@ public static class AdColony
 	public static void ShowVideoAd(string zoneId)
 	{
 		Console.WriteLine("[AdColony] video " + zoneId);
-		OnVideoFinished?.Invoke(true);
+		OnVideoFinished?.Invoke(Shown);
 	}
 
 	public static void ShowV4VC(bool postPopup, string zoneId)
 	{
 		Console.WriteLine("[AdColony] rewarded video " + zoneId);
-		OnVideoFinished?.Invoke(true);
-		OnV4VCResult?.Invoke(true, "Diamond", 1);
+		OnVideoFinished?.Invoke(Shown);
+		OnV4VCResult?.Invoke(Shown, "Diamond", 1);
 	}
 
 	public static void OfferV4VC(bool postPopup, string zoneId)
@@ -50,6 +56,7 @@ public static class AdColony
 	internal static void Reset()
 	{
 		Available = true;
+		Shown = true;
 		configured = false;
 		OnVideoFinished = null;
 		OnV4VCResult = null;
