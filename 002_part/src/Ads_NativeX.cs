@@ -43,12 +43,11 @@ public partial class Ads_NativeX : MonoBehaviour
     {
         // Any pending rewards are collected before the offer wall opens.
         getReward();
-        // ShowAd reports availability. When it returns true, ShowAd is called a second time.
+        // ShowAd shows the ad when there is one and reports whether it did.
         bool isAdAvailable = NativeXPlugin.ShowAd(NativeXAdPlacement.PLAYERGENERATED, false);
         if (!isAdAvailable) { loadOfferwall(); }
         else
         {
-            NativeXPlugin.ShowAd(NativeXAdPlacement.PLAYERGENERATED, false);
             gScript.ClosePilihOfferwall();
         }
     
@@ -74,7 +73,6 @@ public partial class Ads_NativeX : MonoBehaviour
         if (!isAdAvailable) { loadRewardedVideo(); ac.showRewardedVideo();}
         else
         {
-            NativeXPlugin.ShowAd(NativeXAdPlacement.PAUSEMENU, false);
             // Credits a diamond as soon as the show call succeeds, not when the video completes.
             simpanData.SetPlayerActualDiamonds(1);
         }

@@ -263,7 +263,14 @@ public class ScoreManager : MonoBehaviour {
 			}
 			catch
 			{
-				int coins = CalculateLevelCoins( System.Convert.ToInt32( Level.UI_Data.Text ) );
+				// Each level's target is built on the one before, from level 1 up.
+				int level = System.Convert.ToInt32( Level.UI_Data.Text );
+				currentLevelMaxCoins = 0;
+				for( int cl = 1 ; cl < level ; cl++ )
+				{
+					currentLevelMaxCoins = CalculateLevelCoins( cl );
+				}
+				int coins = CalculateLevelCoins( level );
 				Score.UI_Data.Text = Score.UI_Data.Text + "/" + coins.ToString();
 			}
 		}

@@ -235,7 +235,7 @@ public abstract  class  UIBase : MonoBehaviour {
 					y_def= startPosition.y+startPosition.y*(delta-1);
 					x_def= startPosition.x+startPosition.x*(delta-1);
 				
-     				transform.localPosition=new Vector3(x_def,y_def,transform.position.z);
+     				transform.localPosition=new Vector3(x_def,y_def,transform.localPosition.z);
 			}
 
     private void SetFontSize(float scale){
