@@ -14,7 +14,7 @@ public class TableTests : SceneTest
 		Assert.Equal(59, Game.GetCoins());
 		Assert.Equal("0/100", Score.Score.UI_Data.Text);
 		Assert.Equal("1", Score.Level.UI_Data.Text);
-		Assert.Equal(2, Printed("[sound] Music"));
+		Assert.Equal(1, Printed("[sound] Music"));
 
 		Score.Score.UI_Data.Text = "50/100";
 		Engine.Run(0.5f);

@@ -129,17 +129,13 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Plays the clip twice: once one-shot at pos and once on a new looping source on this object.
+	/// Plays the clip once, on a new looping source on this object.
 	/// </summary>
 	public void PlayBgSound( SoundType type, Vector3 pos )
 	{
 		if (gameManager.Mute)
 		{
 			AudioClip clip = GetClip(type);
-			if( clip != null )
-			{
-				AudioSource.PlayClipAtPoint( clip, pos );
-			}
 			
 			source = gameObject.AddComponent<AudioSource>();
 			source.clip = clip;

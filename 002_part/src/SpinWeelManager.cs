@@ -123,14 +123,10 @@ public class SpinWeelManager : MonoBehaviour
 
 				angleCurrent += angleVelocity * (time-prevTime);
 				
-				// Wraps the angle into 0-360 with the fraction dropped, then adds this frame's
-				// step again, so the wrap frame moves twice.
+				// Wraps the angle into 0-360, keeping the fraction.
 				if( angleCurrent >= 360.0f )
 				{
-					int counter = (int)angleCurrent;
-					counter %= 360;
-					angleCurrent = (float)counter;
-					angleCurrent += angleVelocity * (time-prevTime);	
+					angleCurrent %= 360.0f;
 				}
 			}
 			// Runs even when run is false, so prevTime stays current and no large step follows a
