@@ -1,6 +1,6 @@
 // Stand-in for the AdColony service: plain, it prints what it shows. A video is there unless a test
-// sets Available; a video is shown to the end unless a test sets Shown, and then raises OnVideoFinished
-// and OnV4VCResult with whether it was.
+// sets Available; a video is shown to the end unless a test sets Shown, and then raises
+// OnVideoFinished and OnV4VCResult with whether it was.
 using System;
 
 public static class AdColony
