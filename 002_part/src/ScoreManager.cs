@@ -82,7 +82,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "Level Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "Level Label is not assigned!" );
 		}
 		return nLevel;
 	}
@@ -123,7 +123,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "Score Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "Score Label is not assigned!" );
 		}
 	}
 
@@ -138,7 +138,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "CoinsCount Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "CoinsCount Label is not assigned!" );
 		}
 	}
 	/// <summary>
@@ -156,7 +156,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "CoinsCount Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "CoinsCount Label is not assigned!" );
 		}
 	}
 
@@ -171,7 +171,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "CoinsCount Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "CoinsCount Label is not assigned!" );
 		}
 	}
 	/// <summary>
@@ -207,7 +207,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "CoinsCount Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "CoinsCount Label is not assigned!" );
 		}
 	}
 	public void SetRewardedDiamondsCount(int coin)
@@ -222,7 +222,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "DiamondsCount Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "DiamondsCount Label is not assigned!" );
 		}
 	}
 	public void SetPartyDiamondsCount( int _count )
@@ -236,7 +236,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogError( "DiamondsCount Label is NotConvertedAttribute assigned!" );
+			Debug.LogError( "DiamondsCount Label is not assigned!" );
 		}
 	}
 	public int GetDiamondsCount()
