@@ -24,7 +24,7 @@ public class Bell : MonoBehaviour
 		}
 
 		Transform prizePosition = gameManager.targetObjects.FirstPrizePosition;
-		CoinBase prizeCoin = coinManager.CreateCoin(10, Random.Range(1, 10), 3, prizePosition.position, prizePosition.rotation);
+		CoinBase prizeCoin = coinManager.CreateCoin((int)CoinBase.CoinType.CoinPrize, Random.Range(1, 10), 3, prizePosition.position, prizePosition.rotation);
 		prizeCoin.soundIsPlay = true;
 		gameManager.AddCon(prizeCoin);
 

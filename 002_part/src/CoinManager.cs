@@ -30,7 +30,7 @@ public class CoinManager : MonoBehaviour
 
 	public void GetOneCoin(float x, float y, float z, Quaternion rotation)
 	{
-		GameManager.instance.AddCon(CreateCoin(0, 0, 0, new Vector3(x, y, z), rotation));
+		GameManager.instance.AddCon(CreateCoin((int)CoinBase.CoinType.CoinWalk, 0, 0, new Vector3(x, y, z), rotation));
 	}
 
 	/// <summary>

@@ -289,8 +289,8 @@ public class GameManager : MonoBehaviour
         {
             if(ShopAlert)
             {
-            UIPanel ww = ShopAlert.GetComponent<UIPanel>();
-            if(ww != null && ww.ClickIsContains(Input.mousePosition))
+            UIPanel shopPanel = ShopAlert.GetComponent<UIPanel>();
+            if(shopPanel != null && shopPanel.ClickIsContains(Input.mousePosition))
             {
                 ShopAlert.SetActive(false);
             }
@@ -414,9 +414,9 @@ public class GameManager : MonoBehaviour
 	{
         // Coins are laid out in a grid: column j steps along +x and row i steps toward -z by one
         // coin width.
-        Vector3 sizeOfCoin = new Vector3(targetTransform.position.x + (settings.CoinSize.x * j), targetTransform.position.y, targetTransform.position.z - settings.CoinSize.x * i );
+        Vector3 coinPosition = new Vector3(targetTransform.position.x + (settings.CoinSize.x * j), targetTransform.position.y, targetTransform.position.z - settings.CoinSize.x * i );
         // The fixed quaternion lays the coin flat; it is close to but not exactly unit length.
-        CoinBase currentcoin = coinManager.CreateCoin(0, 0, 0, sizeOfCoin,new Quaternion(0.7f,0.0f,0.0f,-0.7f));
+        CoinBase currentcoin = coinManager.CreateCoin((int)CoinBase.CoinType.CoinWalk, 0, 0, coinPosition,new Quaternion(0.7f,0.0f,0.0f,-0.7f));
 		
         if(currentcoin != null)
         {
@@ -447,7 +447,7 @@ public class GameManager : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so the value is 1 to 9.
 		int randomValue = UnityEngine.Random.Range(1, 10);
 
-		CoinBase prizeCoin = coinManager.CreateCoin(10, randomValue, 3, targetObjects.FirstPrizePosition.position, targetObjects.FirstPrizePosition.rotation);
+		CoinBase prizeCoin = coinManager.CreateCoin((int)CoinBase.CoinType.CoinPrize, randomValue, 3, targetObjects.FirstPrizePosition.position, targetObjects.FirstPrizePosition.rotation);
 		if(prizeCoin != null)
 		{
 			prizeCoin.soundIsPlay = true;
@@ -503,13 +503,13 @@ public class GameManager : MonoBehaviour
 	private void ReplaceCoinWithBonus(CoinBase coin, int type)
 	{
 		Vector3 pos = coin.transform.position;
-		Quaternion roration = coin.transform.rotation;
+		Quaternion rotation = coin.transform.rotation;
 
 		if(coin.cointType ==CoinBase.CoinType.CoinWalk)
 		{
 			CoinsList.Remove(coin);
 			Destroy(coin.transform.gameObject);
-			coinManager.CreateBonusItem(pos, roration, type);
+			coinManager.CreateBonusItem(pos, rotation, type);
 		}
 	}
 
