@@ -35,12 +35,10 @@ public class SeaMoving : MonoBehaviour
 			offset = -0.015F;
 		}
 		
-		// Put new position in temp variable
-		float newPositionY = transform.position.y + offset;
 		// Get a copy of the current position.
 		Vector3 tempVector = transform.position;
 		// Change the component in the copy.
-		tempVector.y = newPositionY;
+		tempVector.y = transform.position.y + offset;
 		// Apply the copy to the transform to change position on map.
 		transform.position = tempVector;
 	}

@@ -137,23 +137,21 @@ public class SpinWeelManager : MonoBehaviour
 			DrawTexture( ( Texture2D )texture_wheel_bg.UI_Data.Image, texture_wheel_bg.RectElement, 0.0f );
 			DrawTexture( ( Texture2D )texture_pin.UI_Data.Image, texture_pin.RectElement, 0.0f );
 	
-			DrawTexture( ( Texture2D )StartButton.UI_Data.Style.normal.background, StartButton.RectElement, 0.0f );
-			DrawTexture( ( Texture2D )StopButton.UI_Data.Style.normal.background, StopButton.RectElement, 0.0f );
+			DrawTexture( StartButton.UI_Data.Style.normal.background, StartButton.RectElement, 0.0f );
+			DrawTexture( StopButton.UI_Data.Style.normal.background, StopButton.RectElement, 0.0f );
 		}
 
 		void DrawTexture( Texture2D _texture, Rect _rect, float _angle )
 		{
-			Rect destination	= _rect;
 			// Every texture rotates about the wheel's centre; only the wheel gets a non-zero
 			// angle.
 			Vector2 pivotPoint	= new Vector2( texture_wheel.RectElement.x + texture_wheel.RectElement.width / 2f, texture_wheel.RectElement.y + texture_wheel.RectElement.height / 2f );
-			Texture2D texture	= ( Texture2D )_texture;
 			// Saves GUI.matrix because RotateAroundPivot changes it for all later GUI draws.
 			Matrix4x4 matrix	= GUI.matrix;
 			
 			GUIUtility.RotateAroundPivot( _angle,pivotPoint);
 			
-			GUI.DrawTexture( destination, texture );
+			GUI.DrawTexture( _rect, _texture );
 			GUI.matrix = matrix;
 		}
 	

@@ -198,7 +198,7 @@ public abstract  class  UIBase : MonoBehaviour {
 		   if(GetType()==typeof(UIDrawTexture)){
 				 if(UI_Data!=null){
 					if(UI_Data.Image)
-	           			_size=new Vector2((float)UI_Data.Image.width,(float)UI_Data.Image.height);
+	           			_size=new Vector2(UI_Data.Image.width,UI_Data.Image.height);
 			}
 
 		 }
@@ -206,7 +206,7 @@ public abstract  class  UIBase : MonoBehaviour {
 		 		
 				 if(UI_Data!=null){
 					if(UI_Data.Style.normal.background)
-	           			_size=new Vector2((float)UI_Data.Style.normal.background.width,(float)UI_Data.Style.normal.background.height);
+	           			_size=new Vector2(UI_Data.Style.normal.background.width,UI_Data.Style.normal.background.height);
 			}
 
 

@@ -64,7 +64,7 @@ public class UIPanel : MonoBehaviour {
        bool SetYReposition(){
 
            // True only for Top.
-           return  consideYReposition==ConsideYReposition.Top?true:false;
+           return  consideYReposition==ConsideYReposition.Top;
     }
    
 
