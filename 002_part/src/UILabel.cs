@@ -8,12 +8,10 @@ public class UILabel : UIBase {
 	/// </summary>
 	protected override void CheckElement () {
           if(UI_Data!=null){
-              if (UI_Data!=null){
                    if (UI_Data.Image)
                      GUI.Label(RectElement,UI_Data.Image);
                     else if (UI_Data.Text!=string.Empty)
                       GUI.Label(RectElement,UI_Data.Text,UI_Data.Style);
-              }
           }
 	
 	}

@@ -22,7 +22,6 @@ public  class UIManager : MonoBehaviour {
 	void OnGUI () {
        
  	    if(GUIElements.Count>0){
-            if (GUIElements.Count >0)
                 // A copy, since a pressed button may show or hide elements, which changes the list.
                 foreach(KeyValuePair<float, UIBase> item  in  new List<KeyValuePair<float, UIBase>>(GUIElements))
 		               item.Value.Check();     
