@@ -15,7 +15,7 @@ public class TextIdent : MonoBehaviour {
 
   public string rezultText=string.Empty;
   public string resultRoot = string.Empty;
-  GUIText guiText1;
+  GUIText guiTextComponent;
   Localisation localisation;
 
   /// <summary>
@@ -24,10 +24,10 @@ public class TextIdent : MonoBehaviour {
   /// </summary>
   void OnEnable(){
 
-    guiText1=GetComponent<GUIText>();
+    guiTextComponent=GetComponent<GUIText>();
 
-	if(guiText1){
-		guiText1.text=Text;
+	if(guiTextComponent){
+		guiTextComponent.text=Text;
 		}
   	}
 }
